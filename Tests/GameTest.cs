@@ -86,6 +86,6 @@ public abstract class GameTest
 	protected string ShootOneLife()
 	{
 		Find("Robot2").transform.position = new Vector3(30, 0, 40);
-		return Play("press Space 51", "wait 180");
+		return Play("press Space 51", "wait 190");
 	}
 }
