@@ -71,12 +71,13 @@ public class HealthScript_Player2 : MonoBehaviour {
 		if(_lost)
 		{
 			// Each matching row gets one update: player 2's row gains a loss and player 1's a win.
-			// Fields left unset in h stay at their default of zero.
+			// The count that doesn't change is kept.
 			for(int i =0 ;i<_highscores.Count;i++){
 				if (_highscores[i]._playerName == _player2name) {
 					SQLConnectionScript.highscoresStruct h = new SQLConnectionScript.highscoresStruct();
 					h._id = (_highscores[i]._id);
 					h._playerName = (_highscores[i]._playerName);
+					h._win = _highscores[i]._win;
 					h._lost = (_highscores[i]._lost)+1;
 					sql.UpdateHighscores(h);
 					_player2Exist = true;
@@ -86,6 +87,7 @@ public class HealthScript_Player2 : MonoBehaviour {
 					h._id = (_highscores[i]._id);
 					h._playerName = (_highscores[i]._playerName);
 					h._win = (_highscores[i]._win)+1;
+					h._lost = _highscores[i]._lost;
 					sql.UpdateHighscores(h);
 					_player1Exist = true;
 				}

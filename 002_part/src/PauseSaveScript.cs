@@ -50,10 +50,10 @@ public class PauseSaveScript : MonoBehaviour {
 			GUI.Label ( new Rect ( Screen.width / 2 - 100, Screen.height / 2 - 200, 200, 20 ), "Pause" );
 			if( GUI.Button( new Rect ( Screen.width / 2 - 110,  Screen.height / 2 - 20, 220, 20 ), "Save game") )
 			{
-				// When five saves are listed, the entry at index 1 is deleted before the new one
-				// is added.
+				// When five saves are listed, the oldest (the list is ordered by id) is deleted
+				// before the new one is added.
 				if(_loadData.Count == 5)
-					sql.deleteLoadData(_loadData[1]._id);
+					sql.deleteLoadData(_loadData[0]._id);
 					
 				Transform _player1 = GameObject.FindGameObjectWithTag("player1").transform;
 				Transform _player2 = GameObject.FindGameObjectWithTag("player2").transform;

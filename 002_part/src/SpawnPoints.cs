@@ -32,7 +32,7 @@ public class SpawnPoints
 			// The float ranges are inclusive, and y is kept on the ground at 0.
 			return new Vector3(Random.Range(11f,70f),0,Random.Range(1f,65f));
 		}
-		else if(Application.loadedLevelName == "OldCity")
+		else if(Application.loadedLevelName == "OldTown")
 		{
 			return _spawnPointsOldCity[Random.Range(0,_spawnPointsOldCity.Length)];
 		}
