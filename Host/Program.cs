@@ -146,7 +146,7 @@ public class Host
 					else if(words[0] == "hover" || words[0] == "leave")
 						Send(target, words[0] == "hover" ? "OnMouseEnter" : "OnMouseExit");
 					else
-						Send(target, words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", GameObject.FindGameObjectWithTag("Player").GetComponent<Collider>());
+						Send(target, words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", GameObject.FindGameObjectWithTag("Player")?.GetComponent<Collider>());
 					break;
 				case "look":
 					break;

@@ -2,6 +2,7 @@
 // its object's position.
 using System;
 using System.Linq;
+using Numerics = System.Numerics;
 
 namespace UnityEngine
 {
@@ -28,12 +29,12 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
 		{
 			hitInfo = new RaycastHit();
-			System.Numerics.Vector3 origin = ray.origin.ToNumerics(), direction = System.Numerics.Vector3.Normalize(ray.direction.ToNumerics());
+			Numerics.Vector3 origin = ray.origin.ToNumerics(), direction = Numerics.Vector3.Normalize(ray.direction.ToNumerics());
 			float nearest = float.MaxValue;
 			foreach(Collider collider in GameObject.HostScene.Where(go => go.activeSelf).Select(go => go.GetComponent<Collider>()).Where(c => c != null))
 			{
-				System.Numerics.Vector3 toCentre = collider.transform.position.ToNumerics() - origin;
-				float along = System.Numerics.Vector3.Dot(toCentre, direction);
+				Numerics.Vector3 toCentre = collider.transform.position.ToNumerics() - origin;
+				float along = Numerics.Vector3.Dot(toCentre, direction);
 				float missSquared = toCentre.LengthSquared() - along * along;
 				if(toCentre.LengthSquared() <= 1 || missSquared > 1)
 					continue;
