@@ -54,6 +54,12 @@ public class Host
 		Guard(() => target.SendMessage(message, value));
 	}
 
+	void SendToActive(string message)
+	{
+		foreach(GameObject go in GameObject.HostScene.Where(go => go.activeSelf).ToList())
+			Send(go, message);
+	}
+
 	void Guard(Action action)
 	{
 		try
@@ -89,12 +95,10 @@ public class Host
 	{
 		Time.deltaTime = Time.timeScale / 60f;
 		Time.time += Time.deltaTime;
-		foreach(GameObject go in GameObject.HostScene.Where(go => go.activeSelf).ToList())
-			Send(go, "Update");
+		SendToActive("Update");
 		Guard(MonoBehaviour.HostInvokeDue);
 		GUI.HostDrawn.Clear();
-		foreach(GameObject go in GameObject.HostScene.Where(go => go.activeSelf).ToList())
-			Send(go, "OnGUI");
+		SendToActive("OnGUI");
 		GUI.HostClick = null;
 		GUI.HostTypedField = 0;
 		Object.HostDestroyDue();

@@ -23,10 +23,16 @@ namespace UnityEngine
 			set { Rotation = Quaternion.Euler(value.x, value.y, value.z).ToNumerics(); }
 		}
 
+		/// <summary>A direction along the transform's own axes, turned into the scene's.</summary>
+		internal Vector3 TransformDirection(Vector3 direction)
+		{
+			return new Vector3(Numerics.Vector3.Transform(direction.ToNumerics(), Rotation));
+		}
+
 		/// <summary>Moves along the transform's own axes.</summary>
 		public void Translate(Vector3 translation)
 		{
-			position = position + new Vector3(Numerics.Vector3.Transform(translation.ToNumerics(), Rotation));
+			position = position + TransformDirection(translation);
 		}
 
 		/// <summary>Turns about the transform's own axes, by degrees.</summary>
@@ -50,7 +56,7 @@ namespace UnityEngine
 		/// <summary>Each camera looks through the centre of its own half of the screen, so every point gives its forward ray.</summary>
 		public Ray ScreenPointToRay(Vector3 position)
 		{
-			return new Ray(transform.position, new Vector3(Numerics.Vector3.Transform(Numerics.Vector3.UnitZ, transform.Rotation)));
+			return new Ray(transform.position, transform.TransformDirection(Vector3.forward));
 		}
 	}
 
@@ -63,7 +69,7 @@ namespace UnityEngine
 		/// <summary>Adds a force along the body's own axes to the velocity it keeps (a mass of 1, one step).</summary>
 		public void AddRelativeForce(Vector3 force)
 		{
-			velocity = velocity + new Vector3(Numerics.Vector3.Transform(force.ToNumerics(), transform.Rotation));
+			velocity = velocity + transform.TransformDirection(force);
 		}
 	}
 
