@@ -97,8 +97,14 @@ public class Host
 		Time.time += Time.deltaTime;
 		SendToActive("Update");
 		Guard(MonoBehaviour.HostInvokeDue);
-		GUI.HostDrawn.Clear();
-		SendToActive("OnGUI");
+		// As the engine does, OnGUI runs once a pass: a layout, the key pressed if any, then the
+		// repaint, which is what is drawn.
+		foreach(EventType pass in Input.HostKeyDown ? new[] { EventType.Layout, EventType.KeyDown, EventType.Repaint } : new[] { EventType.Layout, EventType.Repaint })
+		{
+			Event.current = new Event { type = pass, keyCode = pass == EventType.KeyDown ? Input.HostKey : KeyCode.None };
+			GUI.HostDrawn.Clear();
+			SendToActive("OnGUI");
+		}
 		GUI.HostClick = null;
 		GUI.HostTypedField = 0;
 		Object.HostDestroyDue();

@@ -84,7 +84,8 @@ public class OptionsScript : MonoBehaviour {
 			}
 		
 			// if the button is pressed then get the pressed key and update the database with the new key
-			if (Input.anyKeyDown && _buttonPressed) {
+			// (only the KeyDown pass of OnGUI carries the key; the frame's other passes carry none)
+			if (Input.anyKeyDown && _buttonPressed && Event.current.type == EventType.KeyDown) {
 				Event e = Event.current;
 				// The KeyCode enum name is stored, and that same text is shown on the buttons.
 				_controls[_keyPos] = e.keyCode.ToString();

@@ -31,14 +31,15 @@ namespace UnityEngine
 		public static bool anyKeyDown { get { return HostKeyDown && HostKey != KeyCode.None; } }
 	}
 
+	/// <summary>The passes of OnGUI that Host makes in a frame.</summary>
+	public enum EventType { Layout, KeyDown, Repaint }
+
 	public class Event
 	{
+		public EventType type;
 		public KeyCode keyCode;
 
-		/// <summary>The key pressed in this frame.</summary>
-		public static Event current
-		{
-			get { return new Event { keyCode = Input.HostKeyDown ? Input.HostKey : KeyCode.None }; }
-		}
+		/// <summary>The pass of OnGUI that runs now; only a KeyDown pass carries a key. Host sets it.</summary>
+		public static Event current = new Event();
 	}
 }
