@@ -32,5 +32,8 @@ public class SlipTests : GameTest
 		StartMatch("Desert");
 		Play("press Escape", "click Save game");
 		Assert.Equal(new[] { "Save 2", "Save 3", "Save 4", "Save 5", "Alice VS Bob" }, Sql("SELECT gameName FROM robotwars.loaddata ORDER BY id").Select(row => (string)row[0]));
+
+		Play("click Save game");
+		Assert.Equal(new[] { "Save 3", "Save 4", "Save 5", "Alice VS Bob", "Alice VS Bob" }, Sql("SELECT gameName FROM robotwars.loaddata ORDER BY id").Select(row => (string)row[0]));
 	}
 }

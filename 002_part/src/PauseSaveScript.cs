@@ -11,7 +11,7 @@ public class PauseSaveScript : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// The save list is read once, when the scene wakes.
+	/// The save list is read when the scene wakes, and again after each save.
 	/// </summary>
 	void Awake () {
 		sql = new SQLConnectionScript();
@@ -102,6 +102,7 @@ public class PauseSaveScript : MonoBehaviour {
 				
 
 				sql.InsertLoadData(_loadDataStruct);
+				_loadData = sql.RetrieveLoadData();
 			}
 			if( GUI.Button( new Rect ( Screen.width / 2 - 110,  Screen.height / 2 + 20, 220, 20 ), "Exit To Windows") )
 			{
