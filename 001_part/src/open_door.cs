@@ -17,7 +17,7 @@ public class open_door : MonoBehaviour
 
         if (open == k)
         {
-            newRotation = Quaternion.Euler(transform.localRotation.x, DoorOpenAngle, transform.localRotation.z);
+            newRotation = Quaternion.Euler(transform.localEulerAngles.x, DoorOpenAngle, transform.localEulerAngles.z);
             // Each frame closes a fraction of the remaining angle, so the door eases in and never
             // lands exactly on the target. At 60 fps with smooth 2, the fraction is about 0.033.
             transform.localRotation = Quaternion.Slerp(transform.localRotation, newRotation, Time.deltaTime * smooth);
@@ -25,7 +25,7 @@ public class open_door : MonoBehaviour
 
         if (!open)
         {
-            newRotation = Quaternion.Euler(transform.localRotation.x, DoorCloseAngle, transform.localRotation.z);
+            newRotation = Quaternion.Euler(transform.localEulerAngles.x, DoorCloseAngle, transform.localEulerAngles.z);
             transform.localRotation = Quaternion.Slerp(transform.localRotation, newRotation, Time.deltaTime * smooth);
         }
 

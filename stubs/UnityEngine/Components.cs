@@ -23,6 +23,9 @@ namespace UnityEngine
 			set { Rotation = Quaternion.Euler(value.x, value.y, value.z).ToNumerics(); }
 		}
 
+		/// <summary>No object has a parent here, so the local angles are the scene's.</summary>
+		public Vector3 localEulerAngles { get { return eulerAngles; } }
+
 		/// <summary>A direction along the transform's own axes, turned into the scene's.</summary>
 		internal Vector3 TransformDirection(Vector3 direction)
 		{
