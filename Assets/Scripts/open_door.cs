@@ -12,10 +12,9 @@ public class open_door : MonoBehaviour
 
     public virtual void Update()
     {
-        bool k = true;
         Quaternion newRotation;
 
-        if (open == k)
+        if (open)
         {
             newRotation = Quaternion.Euler(transform.localEulerAngles.x, DoorOpenAngle, transform.localEulerAngles.z);
             // Each frame closes a fraction of the remaining angle, so the door eases in and never
@@ -31,7 +30,7 @@ public class open_door : MonoBehaviour
 
         // The toggle runs after the rotation step, so a new target starts moving the door on the
         // next frame.
-        if (enter == k)
+        if (enter)
             if (Input.GetKeyDown("f"))
                 open = !open;
     }
@@ -47,9 +46,5 @@ public class open_door : MonoBehaviour
     {
         if (other.gameObject.tag == "Player")
             enter = false;
-    }
-
-    public virtual void Main()
-    {
     }
 }
