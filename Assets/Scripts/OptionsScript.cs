@@ -32,11 +32,11 @@ public class OptionsScript : MonoBehaviour {
 		if(_options) {
 			GUI.skin = skin;
 			
-			GUI.Label( new Rect(120, 320, 200, 50), _controls[1].ToString());
-			GUI.Label( new Rect(120, 395, 200, 50), _controls[5].ToString());
-			GUI.Label( new Rect(120, 470, 200, 50), _controls[9].ToString());
-			GUI.Label( new Rect(120, 545, 200, 50), _controls[13].ToString());
-			GUI.Label( new Rect(120, 610, 200, 50), _controls[17].ToString());
+			GUI.Label( new Rect(120, 320, 200, 50), _controls[1]);
+			GUI.Label( new Rect(120, 395, 200, 50), _controls[5]);
+			GUI.Label( new Rect(120, 470, 200, 50), _controls[9]);
+			GUI.Label( new Rect(120, 545, 200, 50), _controls[13]);
+			GUI.Label( new Rect(120, 610, 200, 50), _controls[17]);
 			
 			// A click only arms the rebind, and the key pressed next is captured below.
 			if (GUI.Button( new Rect( 400, 320, 200, 50), _controls[2])) {
