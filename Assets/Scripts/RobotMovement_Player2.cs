@@ -8,9 +8,9 @@ using System;
 /// </summary>
 public class RobotMovement_Player2 : MonoBehaviour {
 	Animator _anime;
-	//Player Movement depend on Directions
-	int _translateDirection = 5;
-	int _rotationDirection = 100;
+	//Player Movement speeds
+	int _translateSpeed = 5;
+	int _rotationSpeed = 100;
 	
 	//Aim at 2/3 section of screen
 	public Texture2D _crosshairImage;
@@ -40,22 +40,22 @@ public class RobotMovement_Player2 : MonoBehaviour {
 					_anime.SetBool("Back",false);
 					// The speed is 5 units per second; rotation is 100 degrees per second, scaled
 					// by deltaTime.
-					transform.Translate(Vector3.forward * _translateDirection * Time.deltaTime);
+					transform.Translate(Vector3.forward * _translateSpeed * Time.deltaTime);
 				}
 				
 				else if(Input.GetKey((KeyCode)Enum.Parse(typeof(KeyCode), _controls[7])))
 				{
 					_anime.SetBool("Back",true);
-					transform.Translate(Vector3.forward * -_translateDirection * Time.deltaTime);
+					transform.Translate(Vector3.forward * -_translateSpeed * Time.deltaTime);
 				}
 				//rotation left & right
 				if(Input.GetKey((KeyCode)Enum.Parse(typeof(KeyCode), _controls[11])))
 				{
-					transform.Rotate(Vector3.up * -_rotationDirection *Time.deltaTime);
+					transform.Rotate(Vector3.up * -_rotationSpeed *Time.deltaTime);
 				}
 				else if(Input.GetKey((KeyCode)Enum.Parse(typeof(KeyCode), _controls[15])))
 				{
-					transform.Rotate(Vector3.up * _rotationDirection *Time.deltaTime);
+					transform.Rotate(Vector3.up * _rotationSpeed *Time.deltaTime);
 				}
 				//start running
 				_anime.SetFloat ("Move", 2.0f);
